@@ -105,4 +105,12 @@ public class Tests
             Assert.Equal(0, (place.z - 0.5f) % 3);
         });
     }
+
+    [Fact]
+    public void PathMaker2AddsNothingToTheScene()
+    {
+        Program.Play("PathMaker2");
+
+        Assert.Equal(new[] { "Main Camera", "PathMaker2" }, GameObject.scene.Select(gameObject => gameObject.name));
+    }
 }
