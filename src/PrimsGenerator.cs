@@ -151,19 +151,13 @@ public class PrimsGenerator : MonoBehaviour
             // neighbour queues them again.
             if(nextCell.AdjacentsOpened <= 1)
             {
-                break;                
+                GameObject cubePath = Instantiate(cubePrefab, nextCell.position, Quaternion.identity) as GameObject;
+                cubePath.name = string.Format("{0},{1}", nextCell.position.x, nextCell.position.z);
+                cubePath.transform.parent = transform;
+
+                AddAdjacents(nextCell);
             }
         }
-
-        GameObject cubePath = Instantiate(cubePrefab, nextCell.position, Quaternion.identity) as GameObject;
-        cubePath.name = string.Format("{0},{1}", nextCell.position.x, nextCell.position.z);
-        cubePath.transform.parent = transform;
-
-        AddAdjacents(nextCell);
-
-        // Each carved cell adds one level of recursion, so the depth grows with the number of
-        // carved cells.
-        FindNext();
     }
 
     // Update is called once per frame

@@ -44,6 +44,10 @@ public class Tests
         }
         Assert.Equal(new Vector3(3, 15, 2), Camera.main.transform.position);
         Assert.Equal(7, Camera.main.orthographicSize);
+
+        // A large grid carves thousands of cells.
+        Program.Play("PrimsGenerator", "xSize=200", "zSize=200");
+        Assert.Equal(40000, Cubes().Count);
     }
 
     [Fact]
