@@ -40,7 +40,7 @@ public class PrimsGenerator : MonoBehaviour
 
         // The camera sits 15 units above the middle cell. The orthographic size equals the larger
         // dimension, so a 20x10 grid gets size 20.
-        Camera.main.transform.position = (grid[xSize/2, zSize/2]).position + Vector3.up * 15;
+        Camera.main.transform.position = grid[xSize/2, zSize/2].position + Vector3.up * 15;
         Camera.main.orthographicSize = Mathf.Max(xSize, zSize);
     }
 
@@ -122,15 +122,14 @@ public class PrimsGenerator : MonoBehaviour
                 end.name = "End";
                 end.GetComponent<Renderer>().material.color = Color.red;
 
-                Cell[,] tempGrid = grid;
-                int length = tempGrid.GetLength(0);
-                int width = tempGrid.GetLength(1);
+                int length = grid.GetLength(0);
+                int width = grid.GetLength(1);
 
                 for(int i = 0; i < length; i++)
                 {
                     for(int j = 0; j < width; j++)
                     {
-                        Cell tempCell = tempGrid[i, j];
+                        Cell tempCell = grid[i, j];
                         // Every cell that was never carved becomes a wall, raised 0.5 so it stands
                         // on the floor level.
                         if(!reviwedCellsList.Contains(tempCell))
